@@ -217,6 +217,8 @@ namespace BraviLix
             Byte[] recvBuf = new Byte[1024];
             recvBuf.Initialize();
             string strHostIP;
+            //环境变量TIME_SERVER设置时代替时间服务器列表，格式相同，以;分隔
+            string[] TimeServer = (Environment.GetEnvironmentVariable("TIME_SERVER") ?? string.Join(";", Modules.TimeServer)).Split(';');
 
             //连接时间服务器
             for (int i = 0; i < TimeServer.Length; i++)

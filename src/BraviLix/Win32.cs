@@ -17,4 +17,18 @@ namespace BraviLix
         [DllImport("Kernel32.dll")]
         public extern static void GetLocalTime(ref SystemTime sysTime);
     }
+
+    //Win32 SYSTEMTIME结构
+    [StructLayout(LayoutKind.Sequential)]
+    public struct SystemTime
+    {
+        public ushort wYear;
+        public ushort wMonth;
+        public ushort wDayOfWeek;
+        public ushort wDay;
+        public ushort wHour;
+        public ushort wMinute;
+        public ushort wSecond;
+        public ushort wMilliseconds;
+    }
 }
