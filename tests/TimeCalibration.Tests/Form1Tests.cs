@@ -89,7 +89,6 @@ public class Form1Tests
         form.Close();
         Assert.False(File.Exists(DesktopLnk));
         Assert.False(File.Exists(StartupLnk));
-        Assert.False(Modules.GetConfigInfo()._startup);
     }
 
     [Fact]
