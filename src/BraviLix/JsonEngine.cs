@@ -48,9 +48,10 @@ namespace BraviLix
                         result = (T)serializer.ReadObject(ms);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    MessageBox.Show(ex.Message);
+                    //由调用方提示并处理
+                    throw;
                 }
                 return result;
 

@@ -132,8 +132,8 @@ namespace BraviLix
                 {
                     // Must use the same encoding as SaveConfigInfo.
                     string str = File.ReadAllText(cfgFilepath, Encoding.Default);
-                    // Deserialize returns null on bad JSON, so CheckConfigInfo then throws and the
-                    // catch below falls back to defaults.
+                    // Deserialize throws on bad JSON and returns null on empty text, so CheckConfigInfo
+                    // then throws; either way the catch below falls back to defaults.
                     ConfigInfo cfg = JsonEngine.Deserialize<ConfigInfo>(str);
                     cfg = CheckConfigInfo(cfg);
                     return cfg;
@@ -243,6 +243,7 @@ namespace BraviLix
                 }
                 catch (Exception)
                 {
+                    theSocket.Close();
                     continue;
                 }
 
@@ -324,16 +325,25 @@ namespace BraviLix
             if (webResponse == null)
                 return nowTime;
             if (webResponse.StatusCode != System.Net.HttpStatusCode.OK)
+            {
+                webResponse.Close();
                 return nowTime;
+            }
             Stream stream = webResponse.GetResponseStream();
             StreamReader Reader = new StreamReader(stream, Encoding.Default);
-            string str = Reader.ReadToEnd();
-            // If the body does not parse, nowTime is left as DateTime.MinValue, same as a failed
-            // request.
-            DateTime.TryParse(str, out nowTime);
-            Reader.Close();
-            stream.Close();
-            webResponse.Close();
+            try
+            {
+                string str = Reader.ReadToEnd();
+                // If the body does not parse, nowTime is left as DateTime.MinValue, same as a failed
+                // request.
+                DateTime.TryParse(str, out nowTime);
+            }
+            finally
+            {
+                Reader.Close();
+                stream.Close();
+                webResponse.Close();
+            }
             return nowTime;
         }
     }
