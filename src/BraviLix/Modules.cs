@@ -46,8 +46,7 @@ namespace BraviLix
         //获取用户程序数据目录
         public static string GetDataPath()
         {
-            string path = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + Modules.AppName;
-            return path;
+            return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + Modules.AppName;
         }
         //获取程序标题
         public static string GetAppTitle()
@@ -200,8 +199,7 @@ namespace BraviLix
         public static bool  NetworkIsConnected()
         {
             int desc=0;
-            bool isconnected = InternetGetConnectedState(out desc, 0);
-            return isconnected;
+            return InternetGetConnectedState(out desc, 0);
         }
         //获取网络时间
         public static DateTime GetNetTime()
@@ -279,8 +277,7 @@ namespace BraviLix
         //获取本机时间
         public static DateTime GetLocalTime()
         {
-            DateTime localtime=DateTime.Now;
-            return localtime;
+            return DateTime.Now;
         }
         //设置本机时间
         public static bool SetLocalTime(DateTime dt)
