@@ -253,9 +253,9 @@ namespace BraviLix
                 try
                 {
                     //高低位转换
-                    int iTime = System.BitConverter.ToInt32(recvBuf, 0);
+                    int iTime = BitConverter.ToInt32(recvBuf, 0);
                     // Converts the big-endian network value to host order.
-                    iTime = System.Net.IPAddress.NetworkToHostOrder(iTime);
+                    iTime = IPAddress.NetworkToHostOrder(iTime);
                     // Reinterpreted as unsigned because second counts past 2^31 turn negative as
                     // int.
                     uint u_time = (uint)iTime;
@@ -309,11 +309,11 @@ namespace BraviLix
             // The current time in the query string makes each URL unique, so no cached reply is
             // served.
             string uriStr = @"http://www.timeservice.example/time/GetTime.asp?time="+DateTime.Now.ToString();
-            System.Net.WebRequest webRequest = System.Net.WebRequest.Create(uriStr);
-            System.Net.HttpWebResponse webResponse = null;
+            WebRequest webRequest = WebRequest.Create(uriStr);
+            HttpWebResponse webResponse = null;
             try
             {
-                webResponse = (System.Net.HttpWebResponse)webRequest.GetResponse();
+                webResponse = (HttpWebResponse)webRequest.GetResponse();
             }
             catch (Exception)
             {
@@ -321,7 +321,7 @@ namespace BraviLix
             }
             if (webResponse == null)
                 return nowTime;
-            if (webResponse.StatusCode != System.Net.HttpStatusCode.OK)
+            if (webResponse.StatusCode != HttpStatusCode.OK)
             {
                 webResponse.Close();
                 return nowTime;
