@@ -37,20 +37,13 @@ namespace BraviLix
             else
             {
                 T result = default(T);
-                try
+                //格式错误时抛出异常，由调用方提示并处理
+                // Text is encoded as UTF-16; the serializer detects the encoding from the
+                // bytes.
+                using (MemoryStream ms = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(jsonString)))
                 {
-                    // Text is encoded as UTF-16; the serializer detects the encoding from the
-                    // bytes.
-                    using (MemoryStream ms = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(jsonString)))
-                    {
-                        DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
-                        result = (T)serializer.ReadObject(ms);
-                    }
-                }
-                catch (Exception)
-                {
-                    //由调用方提示并处理
-                    throw;
+                    DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
+                    result = (T)serializer.ReadObject(ms);
                 }
                 return result;
 
